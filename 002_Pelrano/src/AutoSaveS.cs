@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Garnodor.Core.Runtime;
+using NaughtyAttributes;
+using UnityEngine;
+
+namespace Pelrano
+{
+    /// <summary>
+    /// Settings asset whose public fields are written to and read back from a JSON-like text file
+    /// at fullSavePath.
+    /// </summary>
+    public class AutoSaveS : ScriptableObject
+    {
+        [NonSerialized]
+        public bool isLoaded = false;
+        [SerializeField] public bool autoLoad;
+        [SerializeField] public string savePath;
+        public virtual string fullSavePath => Path.Combine(Application.dataPath, savePath);
+
+        /// <summary>
+        /// Copies made with Instantiate get "(Clone)" appended to their name; they are skipped so a
+        /// copy never loads over the file.
+        /// </summary>
+        protected bool IsClone => name.Contains("(Clone)");
+
+        protected virtual void OnEnable()
+        {
+            if (autoLoad && IsClone == false)
+                Load();
+        }
+
+        protected virtual void OnDisable()
+        {
+        }
+
+        protected virtual void OnValidate()
+        {
+            if (autoLoad && IsClone == false)
+                Load();
+        }
+
+        [ContextMenu("Save")]
+        [Button]
+        public virtual void Save()
+        {
+            try
+            {
+                // Every public instance field is included; the SerializeField test adds nothing
+                // because only public fields are fetched.
+                var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
+                // The file location and load flag are excluded so loading a file can never change
+                // where it is read from.
+                fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
+                // Each value is serialized on its own, so the file holds one JSON fragment per
+                // field name.
+                var data = fields.Select(field => JsonUtility.ToJson(field.GetValue(this))).ToList();
+
+                var json = "{\n";
+                for (int i = 0; i < fields.Count(); i++)
+                {
+                    var field = fields.ElementAt(i);
+                    json += "\"" + field.Name + "\": " + data[i] + ",\n";
+                }
+                // Drops the trailing ",\n" of the last entry; with no fields this removes the
+                // opening "\n" and leaves "{}".
+                json = json.Remove(json.Length - 2) + "}";
+
+                File.WriteAllText(fullSavePath, json);
+                Debug.Log($"ScriptableObject data \"{name}\" Saved. ({fullSavePath})");
+            }
+            catch (Exception ex)
+            {
+                Debug.LogError(ex.ToString());
+            }
+        }
+
+        [ContextMenu("Load")]
+        [Button]
+        public virtual void Load()
+        {
+            try
+            {
+                // A missing file is first created from current values, so the first load reads
+                // back what is in memory.
+                if (File.Exists(fullSavePath) == false)
+                    Save();
+
+                var save = File.ReadAllText(fullSavePath);
+                // The "\n" replacement runs first, so "\r\n" is never matched and the lone "\r"
+                // replacement removes what is left.
+                save = save.Replace("\n", "").Replace("\r\n", "").Replace("\r", "");
+                // Strips the outer braces; an empty or one-character file throws here and is
+                // logged by the catch.
+                save = save[1..^1];
+                var dizzNew = new Dictionary<string, string>();
+                while (save.Length > 0)
+                {
+                    // discard whitespaces
+                    while (save.FirstOrDefault() == ' ' || save.FirstOrDefault() == ',')
+                        save = save[1..];
+
+                    // Each iteration consumes one "key": value entry; a duplicate key makes Add
+                    // throw and aborts the whole load.
+                    var next = save.NextScope();
+                    var kv = next.Replace("\": ", "\n");
+                    // Handles entries saved without a space after the colon, as this method itself
+                    // writes them below.
+                    kv = kv.Replace("\":", "\n"); // for empty
+                    kv = kv.Substring(1, kv.Length - 2);
+                    var kvStr = kv.Split('\n');
+                    var key = kvStr[0];
+                    key = key.Replace("\\", "");
+                    var value = kvStr.Length > 1 ? kvStr[1] : "";
+                    dizzNew.Add(key, value);
+                    save = save.Substring(next.Length, save.Length - next.Length);
+                }
+
+                var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
+                fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
+                // Current values are the base, so fields absent from the file keep their in-memory
+                // values.
+                var dictOld = fields.ToDictionary(field => field.Name, field => JsonUtility.ToJson(field.GetValue(this)));
+                var dictNew = new Dictionary<string, string>(dictOld);
+                foreach (var pair in dizzNew)
+                    dictNew[pair.Key] = pair.Value;
+                foreach (var pair in dictOld)
+                {
+                    // clear lists
+                    if (pair.Value.StartsWith("[") && dizzNew.ContainsKey(pair.Key) == false)
+                        dictNew[pair.Key] = "[]";
+                }
+                dictOld = dictNew;
+
+                save = "{\n";
+                var i = 0;
+                foreach (var pair in dictOld)
+                {
+                    save += "\"" + pair.Key + "\":" + pair.Value + (i == dictOld.Count - 1 ? "" : ",") + "\n";
+                    i++;
+                }
+                save += "}";
+                // Overwrites only the fields named in the rebuilt JSON; isLoaded is not set by
+                // this method.
+                JsonUtility.FromJsonOverwrite(save, this);
+                Debug.Log($"ScriptableObject data \"{name}\" Loaded. ({fullSavePath})");
+            }
+            catch (Exception ex)
+            {
+                Debug.LogError(ex.ToString());
+            }
+        }
+
+        [ContextMenu("OpenSaveFile")]
+        [Button]
+        public virtual void OpenSaveFile()
+        {
+            Application.OpenURL(fullSavePath);
+        }
+
+        [ContextMenu("ClearSave")]
+        [Button]
+        public virtual void ClearSave()
+        {
+            var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
+            fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
+            foreach (var field in fields)
+            {
+                field.SetValue(this, DefaultValue(field));
+            }
+
+            // Value types get their zero value and reference types null, so lists and strings
+            // become null, not empty.
+            object DefaultValue(FieldInfo info) => info.FieldType.IsValueType ? Activator.CreateInstance(info.FieldType) : null;
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+namespace Pelrano
+{
+	public class ManagerPool : BaseM
+	{
+		private static bool s_canDebug;
+		private static ManagerPool ins;
+		
+		[SerializeField] private Transform container;
+		
+		/// <summary>
+		/// Each stack holds pooled instances. Entries become null when an instance is destroyed
+		/// elsewhere, and Spawn skips those.
+		/// </summary>
+		private readonly Dictionary<GameObject, Stack<GameObject>> dictionary = new Dictionary<GameObject, Stack<GameObject>>();
+
+		protected override bool TryRegister(bool register)
+		{
+			if (!base.TryRegister(register)) return false;
+
+			ins = this;
+			ins.dictionary.Clear();
+
+			// we clear all of our models queue's when the scene changes
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += delegate { dictionary.Clear(); };
+			UnityEngine.SceneManagement.SceneManager.sceneUnloaded += delegate { dictionary.Clear(); };
+
+			return true;
+		}
+
+		private Stack<GameObject> GetStack(GameObject key)
+		{
+			if (!dictionary.ContainsKey(key)) dictionary.Add(key, new Stack<GameObject>());
+			return dictionary[key];
+		}
+
+		public static GameObject Spawn(GameObject original, [Optional] Vector3 localPos, [Optional] Quaternion localRot, [Optional] Transform parent, bool activeState = false, bool usePool = true)
+		{
+			// With usePool false the pool is bypassed entirely.
+			if (!usePool) return GameObject.Instantiate(original, localPos, localRot, parent);
+
+			GameObject clone;
+			Stack<GameObject> stack = ins.GetStack(original);
+
+			while (stack.Count > 0 && stack.Peek() == null) stack.Pop();
+			if (stack.Count > 0)
+			{
+				clone = stack.Pop();
+				// The instance is reparented before its local position and rotation are set, so
+				// both are relative to the new parent.
+				clone.transform.SetParent(parent);
+				clone.transform.localPosition = localPos;
+				clone.transform.localRotation = localRot;
+			}
+			else
+				clone = GameObject.Instantiate(original, localPos, localRot, parent);
+
+			// New and reused instances both end in activeState, which is inactive by default.
+			clone.SafeSetActive(activeState); //it can happen
+			return clone;
+		}
+
+		public static void Pool(GameObject clone, bool usePool = true)
+		{
+			if (!usePool) { GameObject.Destroy(clone); return; }
+			clone.SetActive(false);
+
+			// Falls back to the manager's own transform when no container is assigned.
+			Transform parent = ins.container != null ? ins.container : ins.transform;
+			if (parent) clone.transform.SetParent(parent);
+
+			Stack<GameObject> stack = ins.GetStack(clone.gameObject);
+			// The Contains check stops an instance pooled twice from being handed out twice.
+			if (!stack.Contains(clone)) stack.Push(clone);
+		}
+
+		/// <summary>
+		/// An amount of zero or less creates nothing.
+		/// </summary>
+		public static void Cache(GameObject original, int amount)
+		{
+			List<GameObject> objs = new List<GameObject>();
+			for (int i = 0; i < amount; i++) objs.Add(Spawn(original));
+			for (int i = 0; i < amount; i++) Pool(objs[i]);
+		}
+
+		public static void Clear(GameObject original)
+		{
+			// Unknown originals return early instead of creating an empty stack through GetStack.
+			if (!ins.dictionary.ContainsKey(original)) return;
+
+			Stack<GameObject> stack = ins.GetStack(original);
+			while (stack.Count > 0) GameObject.Destroy(stack.Pop());
+		}
+	}
+}
