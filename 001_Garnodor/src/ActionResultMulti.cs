@@ -9,19 +9,28 @@ namespace Garnodor {
 		private readonly Dictionary<string, ActionResult<R, V>> actionResultMulti;
 
 		public ActionResultMulti() {
+			actionResultMulti = new Dictionary<string, ActionResult<R, V>>();
+			CreateId();
 		}
 
 		public override ActionResult<R, V> GetActionResult(string viewId) {
-			return null;
+			CreateId(viewId);
+			return actionResultMulti[viewId];
 		}
 
 		/// <summary>
 		/// Callers that omit the id get the "Client" entry.
 		/// </summary>
 		private void CreateId(string viewId = "Client") {
+			if (!actionResultMulti.ContainsKey(viewId)) {
+				actionResultMulti.Add(viewId, new ActionResult<R, V>());
+			}
 		}
 
 		public override void ClearAll() {
+			foreach (var actionResult in actionResultMulti.Values) {
+				actionResult.Clear();
+			}
 		}
 	}
 }

@@ -9,13 +9,15 @@ namespace Garnodor {
 		private readonly ActionResult<R, V> actionResultSingle;
 
 		public ActionResultSingle() {
+			actionResultSingle = new ActionResult<R, V>();
 		}
 
 		public override ActionResult<R, V> GetActionResult(string viewId) {
-			return null;
+			return actionResultSingle;
 		}
 
 		public override void ClearAll() {
+			actionResultSingle.Clear();
 		}
 	}
 }

@@ -6,9 +6,15 @@ namespace Garnodor {
 	/// </summary>
 	public static class ExtDict {
 		public static void MergeOverride<K, V>(this Dictionary<K, V> first, Dictionary<K, V> second) {
+			foreach (var pair in second) {
+				first[pair.Key] = pair.Value;
+			}
 		}
 
 		public static void MergeNew<K, V>(this Dictionary<K, V> first, Dictionary<K, V> second) {
+			foreach (var pair in second) {
+				first.TryAdd(pair.Key, pair.Value);
+			}
 		}
 	}
 }

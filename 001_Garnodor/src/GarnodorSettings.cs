@@ -55,17 +55,33 @@ namespace Garnodor {
 		/// Unity calls Reset in the editor when the asset is created or reset.
 		/// </summary>
 		private void Reset() {
+			Products = new List<ProductData>();
+			ABTestElements = new List<ABTestElement>();
+			ExperimentElements = new List<ExperimentElement>();
+			platform_Android = new PlatformConfig();
+			platform_IOS = new PlatformConfig();
 		}
 
 		public static GarnodorSettings ins
 		{
 			get
 			{
-				return null;
+				if (m_ins == null) {
+					m_ins = Resources.Load<GarnodorSettings>(nameof(GarnodorSettings));
+					if (m_ins == null) {
+						m_ins = CreateInstance<GarnodorSettings>();
+						m_ins.Reset();
+					}
+
+					m_ins.Init();
+				}
+
+				return m_ins;
 			}
 		}
 
 		private void Init() {
+			platform = Application.platform == RuntimePlatform.IPhonePlayer ? platform_IOS : platform_Android;
 		}
 	}
 }

@@ -36,18 +36,23 @@ namespace Garnodor {
 		/// </summary>
 		[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.AfterAssembliesLoaded)]
 		private static void AfterAssembliesLoaded() {
+			InitAfterAssembliesLoaded.Invoke(null);
 		}
 
 		[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSplashScreen)]
 		private static void BeforeSplashScreen() {
+			InitBeforeSplashScreen.Invoke(null);
 		}
 
 		[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
 		private static void BeforeSceneLoad() {
+			InitBeforeSceneLoad.Invoke(null);
 		}
 
 		[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.AfterSceneLoad)]
 		private static void AfterSceneLoad() {
+			InitInstance();
+			InitAfterSceneLoad.Invoke(null);
 		}
 
 		/// <summary>
@@ -56,38 +61,65 @@ namespace Garnodor {
 		/// </summary>
 		[RuntimeInitializeOnLoadMethod]
 		private static void BeforeStart() {
+			InitBeforeStart.Invoke(null);
 		}
 
 		private static void InitInstance() {
+			var gameObject = new GameObject(nameof(GuruApp));
+			DontDestroyOnLoad(gameObject);
+			gameObject.AddComponent<GuruApp>();
 		}
 
 		private void Awake() {
+			ins = this;
 		}
 
 		private void Start() {
+			InitOnStart.Invoke(null);
 		}
 
 		/// <summary>
 		/// Unity passes true when the app is pausing and false when it resumes.
 		/// </summary>
 		private void OnApplicationPause(bool status) {
+			OnApplication_Pause.Invoke(status);
 		}
 
 		private void OnApplicationFocus(bool status) {
+			OnApplication_Focus.Invoke(status);
 		}
 
 		public static void SetPause(bool state) {
+			if (state) {
+				oldTimeScale = Time.timeScale;
+				oldVolume = AudioListener.volume;
+				Time.timeScale = 0;
+				AudioListener.volume = 0;
+			}
+			else {
+				Time.timeScale = oldTimeScale;
+				AudioListener.volume = oldVolume;
+			}
 		}
 
 		public static RuntimePlatform platformTarget
 		{
 			get
 			{
-				return default(RuntimePlatform);
+				return Application.platform;
 			}
 		}
 
 		static GuruApp() {
+			InitAfterAssembliesLoaded = new ActionSortedSingle<object>();
+			InitBeforeSplashScreen = new ActionSortedSingle<object>();
+			InitBeforeSceneLoad = new ActionSortedSingle<object>();
+			InitAfterSceneLoad = new ActionSortedSingle<object>();
+			InitBeforeStart = new ActionSortedSingle<object>();
+			AppEvent = new ActionSortedMulti<object>();
+			InitOnStart = new ActionSortedSingle<object>();
+			OnApplication_Pause = new ActionSortedSingle<bool>();
+			OnApplication_Focus = new ActionSortedSingle<bool>();
 		}
 	}
 }

@@ -49,9 +49,9 @@ namespace Pelrano
         {
             try
             {
-                // Every public instance field is included; the SerializeField test adds nothing
-                // because only public fields are fetched.
-                var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
+                // Every public instance field is included, and each private one marked
+                // SerializeField.
+                var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
                 // The file location and load flag are excluded so loading a file can never change
                 // where it is read from.
                 fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
@@ -106,12 +106,11 @@ namespace Pelrano
                     // Each iteration consumes one "key": value entry; a duplicate key makes Add
                     // throw and aborts the whole load.
                     var next = save.NextScope();
-                    var kv = next.Replace("\": ", "\n");
-                    // Handles entries saved without a space after the colon, as this method itself
-                    // writes them below.
-                    kv = kv.Replace("\":", "\n"); // for empty
-                    kv = kv.Substring(1, kv.Length - 2);
-                    var kvStr = kv.Split('\n');
+                    // Only the first "\":" ends the key, with or without a space after it, so a
+                    // nested object's own fields stay in the value; the last entry has no comma.
+                    var kv = next.TrimEnd(',');
+                    var separator = kv.IndexOf("\":");
+                    var kvStr = new[] { kv.Substring(1, separator - 1), kv.Substring(separator + 2).TrimStart() };
                     var key = kvStr[0];
                     key = key.Replace("\\", "");
                     var value = kvStr.Length > 1 ? kvStr[1] : "";
@@ -119,7 +118,7 @@ namespace Pelrano
                     save = save.Substring(next.Length, save.Length - next.Length);
                 }
 
-                var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
+                var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
                 fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
                 // Current values are the base, so fields absent from the file keep their in-memory
                 // values.
@@ -143,9 +142,9 @@ namespace Pelrano
                     i++;
                 }
                 save += "}";
-                // Overwrites only the fields named in the rebuilt JSON; isLoaded is not set by
-                // this method.
+                // Overwrites only the fields named in the rebuilt JSON.
                 JsonUtility.FromJsonOverwrite(save, this);
+                isLoaded = true;
                 Debug.Log($"ScriptableObject data \"{name}\" Loaded. ({fullSavePath})");
             }
             catch (Exception ex)
@@ -165,7 +164,7 @@ namespace Pelrano
         [Button]
         public virtual void ClearSave()
         {
-            var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
+            var fields = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(field => Attribute.IsDefined(field, typeof(SerializeField)) || field.IsPublic);
             fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
             foreach (var field in fields)
             {

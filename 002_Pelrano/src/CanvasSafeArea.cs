@@ -33,9 +33,9 @@ namespace Pelrano
             // Reset first so rect.size below is measured without the previous offsets.
             safeAreaTransform.sizeDelta = new Vector2(0, 0);
             var safeArea = Screen.safeArea;
-            // Only the ratio division is inside the lambda, so the top inset is height minus the
-            // scaled top edge of the safe area.
-            var safeAreaSizeDeltaTop = Screen.height - (safeArea.position.y + safeArea.size.y)
+            // The top inset in pixels, height minus the safe area's top edge, scaled to canvas
+            // units.
+            var safeAreaSizeDeltaTop = (Screen.height - (safeArea.position.y + safeArea.size.y))
                 .x(e => e / ratio);
 
             // Both values are doubled and then nudged by 2 units, right outward and top inward.

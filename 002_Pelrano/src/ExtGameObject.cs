@@ -29,5 +29,34 @@ namespace Pelrano
 			clone.gameObject.SetActive(activeState);
 			return clone;
 		}
+
+		/// <summary>
+		/// The first descendant Transform named name, searching each child's own children before
+		/// the next child; null when there is none.
+		/// </summary>
+		public static Transform ExtFindChild(this GameObject gameObject, string name)
+		{
+			for (int i = 0; i < gameObject.transform.childCount; i++)
+			{
+				Transform child = gameObject.transform.GetChild(i);
+				Transform found = child.name == name ? child : child.gameObject.ExtFindChild(name);
+				if (found) return found;
+			}
+
+			return null;
+		}
+
+		public static void SafeSetActive(this GameObject gameObject, bool state)
+		{
+			if (gameObject && gameObject.activeSelf != state) gameObject.SetActive(state);
+		}
+
+		/// <summary>
+		/// The T on the same GameObject as component.
+		/// </summary>
+		public static T ExtGetComponent<T>(this Component component)
+		{
+			return component.gameObject.GetComponent<T>();
+		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Pelrano
 		
 		public static object Cast(this Type Type, object data)
 		{
-			return data;
+			return Type.IsInstanceOfType(data) ? data : Convert.ChangeType(data, Type);
 		}
 	}
 }

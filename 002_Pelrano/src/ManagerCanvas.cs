@@ -52,7 +52,7 @@ namespace Pelrano
 			for (int i = 0; i < count; i++)
 			{
 				RectTransform layer = GameObject.Instantiate(layerPrefab, transform);
-				layer.name = ((CanvasLayer)i).ToString();
+				layer.name = ((CanvasLayer)layers.Count).ToString();
 				layer.gameObject.SetActive(true);
 				layers.Add(layer);
 			}
@@ -62,15 +62,15 @@ namespace Pelrano
 		{
 			// Layers are created on demand up to the requested one, e.g. 3 existing layers and a
 			// request for layer 5 adds 3.
-			if (layers.Get((int)dataCanvas.canvasLayer) == null)
+			if (layers.Get((int)dataCanvas.layerCustom) == null)
 			{
-				IncreaseLayers((int)dataCanvas.canvasLayer - layers.Count + 1);
+				IncreaseLayers((int)dataCanvas.layerCustom - layers.Count + 1);
 			}
 
-			RectTransform parent = layers[(int)dataCanvas.canvasLayer];
+			RectTransform parent = layers[(int)dataCanvas.layerCustom];
 			
-			// dataCanvas.path is relative to a Resources folder, without a file extension.
-			ResourceRequest loader = Resources.LoadAsync<GameObject>($"{dataCanvas.path}");
+			// dataCanvas.nameCanvas is relative to a Resources folder, without a file extension.
+			ResourceRequest loader = Resources.LoadAsync<GameObject>($"{dataCanvas.nameCanvas}");
 
 			await Task.Run(() => { return loader != null; });
 
@@ -83,16 +83,16 @@ namespace Pelrano
 			
 			// With data present, only the first CanvasBase receives it. Without data, every
 			// CanvasBase on the clone is called with null.
-			if (clone.TryGetComponent(out CanvasBase canvas) && dataCanvas.data != null)
+			if (clone.TryGetComponent(out CanvasBase canvas) && dataCanvas.dataCustom != null)
 			{
-				canvas.CustomData(dataCanvas.data);
+				canvas.CustomData(dataCanvas.dataCustom);
 			}
 			
 			else if (clone.GetComponents<CanvasBase>() is CanvasBase[] canvas_ && canvas_.Length > 0)
 			{
 				foreach (var canvas__ in canvas_)
 				{
-					canvas__.CustomData(dataCanvas.data);
+					canvas__.CustomData(dataCanvas.dataCustom);
 				}
 			}
 		}

@@ -56,7 +56,11 @@ namespace Pelrano
 				clone.transform.localRotation = localRot;
 			}
 			else
+			{
 				clone = GameObject.Instantiate(original, localPos, localRot, parent);
+				// The clone's PoolKey tells Pool which original to file it under.
+				clone.AddComponent<PoolKey>().original = original;
+			}
 
 			// New and reused instances both end in activeState, which is inactive by default.
 			clone.SafeSetActive(activeState); //it can happen
@@ -72,7 +76,7 @@ namespace Pelrano
 			Transform parent = ins.container != null ? ins.container : ins.transform;
 			if (parent) clone.transform.SetParent(parent);
 
-			Stack<GameObject> stack = ins.GetStack(clone.gameObject);
+			Stack<GameObject> stack = ins.GetStack(clone.GetComponent<PoolKey>().original);
 			// The Contains check stops an instance pooled twice from being handed out twice.
 			if (!stack.Contains(clone)) stack.Push(clone);
 		}

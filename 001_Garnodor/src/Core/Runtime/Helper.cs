@@ -14,6 +14,12 @@ namespace Garnodor.Core.Runtime
         public static CultureInfo customCulture;
 
         /// <summary>
+        /// When on, a buffering subscriber of an ActionSorted is called at once even before a
+        /// value is buffered.
+        /// </summary>
+        public static bool IsBufferEventMode = false;
+
+        /// <summary>
         /// Runs before the first scene loads, so the focus handler is in place at startup.
         /// </summary>
         [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.SubsystemRegistration)]
@@ -26,9 +32,9 @@ namespace Garnodor.Core.Runtime
                 InitBeforeSceneLoad(LoadSceneMode.Single);
             };
 
-            GarnodorApp.OnApplicationPause.Register(true, OnApplication_Pause);
+            GuruApp.OnApplication_Pause.Register(true, OnApplication_Pause);
 
-            GarnodorApp.OnApplicationFocus.Register(true, OnApplication_Focus);
+            GuruApp.OnApplication_Focus.Register(true, OnApplication_Focus);
         }
 
         static async Task InitBeforeSceneLoad(object value)
