@@ -10,14 +10,7 @@ namespace Example
     {
         public static int Main()
         {
-            Watch(GuruApp.InitAfterAssembliesLoaded, "AfterAssembliesLoaded");
-            Watch(GuruApp.InitBeforeSplashScreen, "BeforeSplashScreen");
-            Watch(GuruApp.InitBeforeSceneLoad, "BeforeSceneLoad");
-            Watch(GuruApp.InitAfterSceneLoad, "AfterSceneLoad");
-            Watch(GuruApp.InitBeforeStart, "BeforeStart");
-            Watch(GuruApp.InitOnStart, "Start");
-            GuruApp.OnApplication_Pause.Register(true, Print("pause"));
-            GuruApp.OnApplication_Focus.Register(true, Print("focus"));
+            Watch(Console.WriteLine);
             var frames = 0;
             AppUtil.CallUpdate += _ => frames++;
 
@@ -34,17 +27,26 @@ namespace Example
             return 0;
         }
 
-        static void Watch(ActionSortedSingle<object> channel, string step) =>
-            channel.Register(true, _ =>
+        /// <summary>
+        /// Registers on each of GuruApp's channels a handler that tells seen what it got.
+        /// </summary>
+        public static void Watch(Action<string> seen)
+        {
+            Watch(GuruApp.InitAfterAssembliesLoaded, "AfterAssembliesLoaded", seen);
+            Watch(GuruApp.InitBeforeSplashScreen, "BeforeSplashScreen", seen);
+            Watch(GuruApp.InitBeforeSceneLoad, "BeforeSceneLoad", seen);
+            Watch(GuruApp.InitAfterSceneLoad, "AfterSceneLoad", seen);
+            Watch(GuruApp.InitBeforeStart, "BeforeStart", seen);
+            Watch(GuruApp.InitOnStart, "Start", seen);
+            Watch(GuruApp.OnApplication_Pause, "Pause", seen);
+            Watch(GuruApp.OnApplication_Focus, "Focus", seen);
+        }
+
+        static void Watch<V>(ActionSortedSingle<V> channel, string name, Action<string> seen) =>
+            channel.Register(true, value =>
             {
-                Console.WriteLine(step);
+                seen(value is bool flag ? $"{name} {flag}" : name);
                 return Task.CompletedTask;
             });
-
-        static Garnodor.Core.TaskDelegate<bool> Print(string name) => value =>
-        {
-            Console.WriteLine($"{name}: {value}");
-            return Task.CompletedTask;
-        };
     }
 }
