@@ -57,7 +57,7 @@ namespace Tests
             var errors = new List<string>();
             Application.LogCallback onLog = (message, _, type) =>
             {
-                if (type == LogType.Error) errors.Add(message);
+                if (type == LogType.Error) lock (errors) errors.Add(message);
             };
             Application.logMessageReceived += onLog;
             int main = Environment.CurrentManagedThreadId, onMain = 0, onOwn = 0;

@@ -134,6 +134,7 @@ namespace Tests
         [Fact]
         public void ObjectInstanceCopiesEachWay()
         {
+            Engine.Start();
             var holder = new ObjectInstance<GameSettings> { original = ScriptableObject.CreateInstance<GameSettings>() };
             holder.SetInstance();
             holder.instance.scores.Add(3);
