@@ -56,8 +56,10 @@ namespace Tests
         public void AutoSaveSavesAndLoadsEveryFieldThroughItsFile()
         {
             Engine.Start();
+            File.Delete(Path.Combine(Application.dataPath, "game.json"));
             var settings = ScriptableObject.CreateInstance<GameSettings>();
             Assert.True(File.Exists(settings.fullSavePath));
+            Assert.Equal((1, true), (settings.level, settings.isLoaded));
             settings.level = 7;
             settings.player = "bo \"b\", c";
             settings.music = false;
