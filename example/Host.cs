@@ -124,10 +124,10 @@ namespace Example
         /// </summary>
         public static void Set(object target, string field, object value)
         {
-            var type = target.GetType();
-            while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
-                type = type.BaseType;
-            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+            FieldInfo info = null;
+            for (var type = target.GetType(); info == null; type = type.BaseType)
+                info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            info.SetValue(target, value);
         }
 
         /// <summary>
