@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AutoLoadRunsOnEnableAndValidateButNotForAClone()
+        public void AutoLoadRunsOnceOnEnableOrValidateButNotForAClone()
         {
             Engine.Start();
             File.WriteAllText(Path.Combine(Application.dataPath, "game.json"), "{\n\"level\": 5\n}");
@@ -100,7 +100,11 @@ namespace Tests
             UnityEngine.Messages.Send(clone, "OnValidate");
             Assert.Equal(1, clone.level);
 
+            // An edit made after the load is kept; an asset not yet loaded loads.
             settings.level = 1;
+            UnityEngine.Messages.Send(settings, "OnValidate");
+            Assert.Equal(1, settings.level);
+            settings.isLoaded = false;
             UnityEngine.Messages.Send(settings, "OnValidate");
             Assert.Equal(5, settings.level);
         }
@@ -116,6 +120,8 @@ namespace Tests
             Assert.Contains("\"array\":[{\"key\":\"gem\",\"value\":2}]", JsonUtility.ToJson(inventory));
 
             JsonUtility.FromJsonOverwrite("{\"counts\":{\"defaultValue\":0,\"array\":[{\"key\":\"a\",\"value\":1},{\"key\":\"a\",\"value\":2},{\"key\":null,\"value\":3}]}}", inventory);
+            // Written again before the rebuild, the loaded pairs are kept.
+            JsonUtility.ToJson(inventory);
             host.Frame();
             Assert.Equal(new Dictionary<string, int> { ["a"] = 1 }, inventory.counts);
         }

@@ -22,6 +22,11 @@ namespace Tests
             Assert.Same(parent, again.transform.parent);
             Assert.Equal((1f, 2f, 3f, true), (again.transform.localPosition.x, again.transform.localPosition.y, again.transform.localPosition.z, again.activeSelf));
             Assert.NotSame(again, ManagerPool.Spawn(original));
+
+            // A new instance takes the same local position as a reused one.
+            parent.localPosition = new Vector3(10, 0, 0);
+            var made = ManagerPool.Spawn(original, new Vector3(1, 2, 3), Quaternion.identity, parent);
+            Assert.Equal((1f, 2f, 3f), (made.transform.localPosition.x, made.transform.localPosition.y, made.transform.localPosition.z));
         }
 
         [Fact]

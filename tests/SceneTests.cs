@@ -153,6 +153,12 @@ namespace Tests
             Assert.Equal((0.1f, 10), (brain.m_DefaultBlend.m_Time, virtualCamera.Priority));
             Assert.True(host.FrameUntil(() => move.IsCompleted));
             Assert.Equal(2f, brain.m_DefaultBlend.m_Time);
+
+            // A call that starts during another's blend restores the time from before both.
+            var first = virtualCamera.MoveToTopOfPrioritySubqueue(0.05f);
+            var second = virtualCamera.MoveToTopOfPrioritySubqueue(0.2f);
+            Assert.True(host.FrameUntil(() => first.IsCompleted && second.IsCompleted));
+            Assert.Equal(2f, brain.m_DefaultBlend.m_Time);
             Object.Destroy(brain.gameObject);
             host.Frame();
         }

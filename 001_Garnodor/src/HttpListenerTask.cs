@@ -15,7 +15,7 @@ namespace Garnodor
 		public static async Task ListenAsync(string url, System.Action<Dictionary<string, string>> callback)
 		{
 			var listener = new HttpListener();
-			listener.Prefixes.Add("http://*:2424/");
+			listener.Prefixes.Add("http://localhost:2424/");
 			listener.Start();
 
 			while (true)

@@ -37,9 +37,12 @@ namespace Pelrano
         {
         }
 
+        /// <summary>
+        /// Loads only while nothing is loaded yet, so inspector edits made after a load are kept.
+        /// </summary>
         protected virtual void OnValidate()
         {
-            if (autoLoad && IsClone == false)
+            if (autoLoad && IsClone == false && isLoaded == false)
                 Load();
         }
 
@@ -57,7 +60,7 @@ namespace Pelrano
                 fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
                 // Each value is serialized on its own, so the file holds one JSON fragment per
                 // field name.
-                var data = fields.Select(field => JsonUtility.ToJson(field.GetValue(this))).ToList();
+                var data = fields.Select(FieldToJson).ToList();
 
                 var json = "{\n";
                 for (int i = 0; i < fields.Count(); i++)
@@ -122,7 +125,7 @@ namespace Pelrano
                 fields = fields.Where(field => field.Name != "autoLoad" && field.Name != "savePath");
                 // Current values are the base, so fields absent from the file keep their in-memory
                 // values.
-                var dictOld = fields.ToDictionary(field => field.Name, field => JsonUtility.ToJson(field.GetValue(this)));
+                var dictOld = fields.ToDictionary(field => field.Name, FieldToJson);
                 var dictNew = new Dictionary<string, string>(dictOld);
                 foreach (var pair in dizzNew)
                     dictNew[pair.Key] = pair.Value;
@@ -174,6 +177,24 @@ namespace Pelrano
             // Value types get their zero value and reference types null, so lists and strings
             // become null, not empty.
             object DefaultValue(FieldInfo info) => info.FieldType.IsValueType ? Activator.CreateInstance(info.FieldType) : null;
+        }
+
+        /// <summary>
+        /// JsonUtility writes only an object's fields, so the value is written as the one field of
+        /// a Box and taken back out: 5 becomes {"value":5} and then 5.
+        /// </summary>
+        private string FieldToJson(FieldInfo field)
+        {
+            var box = Activator.CreateInstance(typeof(Box<>).MakeGenericType(field.FieldType));
+            box.GetType().GetField("value").SetValue(box, field.GetValue(this));
+            var json = JsonUtility.ToJson(box);
+            return json.Substring("{\"value\":".Length, json.Length - "{\"value\":".Length - 1);
+        }
+
+        [Serializable]
+        private class Box<T>
+        {
+            public T value;
         }
     }
 }

@@ -7,9 +7,12 @@ namespace Pelrano
 {
 	public static class ExtCinemachine
 	{
+		private static int s_blending;
+		private static float s_prevTime;
+
 		/// <summary>
-		/// Temporarily sets the brain's default blend to blendTime and restores the previous value
-		/// once that time has passed.
+		/// Temporarily sets the brain's default blend to blendTime and restores the value from before
+		/// the first of any overlapping calls once the last of them has passed.
 		/// </summary>
 		public static async Task MoveToTopOfPrioritySubqueue(
 			this CinemachineVirtualCamera virtualCamera,
@@ -21,7 +24,7 @@ namespace Pelrano
 			virtualCamera.MoveToTopOfPrioritySubqueue();
 
 			CinemachineBrain brain = Camera.main.ExtGetComponent<CinemachineBrain>();
-			float prevTime = brain.m_DefaultBlend.m_Time;
+			if (s_blending++ == 0) s_prevTime = brain.m_DefaultBlend.m_Time;
 			brain.m_DefaultBlend.m_Time = blendTime;
 
 			virtualCamera.Priority = prevPriority;
@@ -29,7 +32,7 @@ namespace Pelrano
 			int delay = (int)(blendTime * 1000);
 			await Task.Delay(delay);
 
-			brain.m_DefaultBlend.m_Time = prevTime;
+			if (--s_blending == 0) brain.m_DefaultBlend.m_Time = s_prevTime;
 		}
 	}
 }

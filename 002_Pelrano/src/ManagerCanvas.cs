@@ -14,6 +14,7 @@ namespace Pelrano
 
 		[SerializeField] private RectTransform layerPrefab;
 		private List<RectTransform> layers = new List<RectTransform>();
+		private UnityEngine.Events.UnityAction<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> clearLayers;
 
 		protected override bool TryRegister(bool register)
 		{
@@ -26,7 +27,7 @@ namespace Pelrano
 				// Pre-creates one layer for each CanvasLayer value from System through Modal.
 				IncreaseLayers((int)CanvasLayer.Modal - (int)CanvasLayer.System + 1);
 
-				UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, loadSceneMode) =>
+				UnityEngine.SceneManagement.SceneManager.sceneLoaded += clearLayers = (scene, loadSceneMode) =>
 				{
 					// Every scene load destroys the layers' children. The layer objects themselves
 					// are kept.
@@ -42,6 +43,7 @@ namespace Pelrano
 			else
 			{
 				CallCanvasShow -= ListenShowCanvas;
+				UnityEngine.SceneManagement.SceneManager.sceneLoaded -= clearLayers;
 			}
 
 			return true;

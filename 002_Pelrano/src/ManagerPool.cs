@@ -16,17 +16,25 @@ namespace Pelrano
 		/// elsewhere, and Spawn skips those.
 		/// </summary>
 		private readonly Dictionary<GameObject, Stack<GameObject>> dictionary = new Dictionary<GameObject, Stack<GameObject>>();
+		private UnityEngine.Events.UnityAction<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> clearOnLoad;
+		private UnityEngine.Events.UnityAction<UnityEngine.SceneManagement.Scene> clearOnUnload;
 
 		protected override bool TryRegister(bool register)
 		{
 			if (!base.TryRegister(register)) return false;
+			if (!register)
+			{
+				UnityEngine.SceneManagement.SceneManager.sceneLoaded -= clearOnLoad;
+				UnityEngine.SceneManagement.SceneManager.sceneUnloaded -= clearOnUnload;
+				return true;
+			}
 
 			ins = this;
 			ins.dictionary.Clear();
 
 			// we clear all of our models queue's when the scene changes
-			UnityEngine.SceneManagement.SceneManager.sceneLoaded += delegate { dictionary.Clear(); };
-			UnityEngine.SceneManagement.SceneManager.sceneUnloaded += delegate { dictionary.Clear(); };
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += clearOnLoad = delegate { dictionary.Clear(); };
+			UnityEngine.SceneManagement.SceneManager.sceneUnloaded += clearOnUnload = delegate { dictionary.Clear(); };
 
 			return true;
 		}
@@ -40,7 +48,7 @@ namespace Pelrano
 		public static GameObject Spawn(GameObject original, [Optional] Vector3 localPos, [Optional] Quaternion localRot, [Optional] Transform parent, bool activeState = false, bool usePool = true)
 		{
 			// With usePool false the pool is bypassed entirely.
-			if (!usePool) return GameObject.Instantiate(original, localPos, localRot, parent);
+			if (!usePool) return GameObject.Instantiate(original, parent ? parent.TransformPoint(localPos) : localPos, parent ? parent.rotation * localRot : localRot, parent);
 
 			GameObject clone;
 			Stack<GameObject> stack = ins.GetStack(original);
@@ -57,7 +65,8 @@ namespace Pelrano
 			}
 			else
 			{
-				clone = GameObject.Instantiate(original, localPos, localRot, parent);
+				// Instantiate takes world space, so localPos and localRot are taken through the parent.
+				clone = GameObject.Instantiate(original, parent ? parent.TransformPoint(localPos) : localPos, parent ? parent.rotation * localRot : localRot, parent);
 				// The clone's PoolKey tells Pool which original to file it under.
 				clone.AddComponent<PoolKey>().original = original;
 			}

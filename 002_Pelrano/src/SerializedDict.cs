@@ -15,6 +15,7 @@ namespace Pelrano
     {
         [SerializeField] public TypeValue defaultValue;
         [SerializeField] private Pair<TypeKey, TypeValue>[] array;
+        [NonSerialized] private bool rebuildPending;
 
         /// <summary>
         /// Hides the base indexer, so a missing key returns defaultValue instead of throwing.
@@ -37,8 +38,9 @@ namespace Pelrano
 
         async void ISerializationCallbackReceiver.OnAfterDeserialize() // load to dictionary
         {
-            // The rebuild is deferred past the deserialization callback, so right after load the
-            // dictionary stays empty until the await resumes.
+            // The rebuild is deferred past the deserialization callback, so the dictionary is not
+            // rebuilt until the await resumes; serializing before then keeps the loaded array.
+            rebuildPending = true;
             await Task.Yield();
             Clear();
             foreach (var pair in array
@@ -46,9 +48,10 @@ namespace Pelrano
             {
                 Add(pair.Key, pair.Value);
             }
+            rebuildPending = false;
         }
 
-        void ISerializationCallbackReceiver.OnBeforeSerialize() => RefillArray(); // fill array
+        void ISerializationCallbackReceiver.OnBeforeSerialize() { if (!rebuildPending) RefillArray(); } // fill array
 
         /// <summary>
         /// Public so callers can sync the array after edits without waiting for serialization.

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's JsonUtility, handing the JSON itself on to Newtonsoft.Json: the
 // fields the engine serializes (public or [SerializeField], never [NonSerialized]), a game class
 // marked [Serializable] written as an object even where it is a collection, and the
-// ISerializationCallbackReceiver calls. Not the engine.
+// ISerializationCallbackReceiver calls. As in the engine, ToJson writes only an object's fields: a
+// bare number, string, enum, array or list comes out as {}. Not the engine.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,8 @@ namespace UnityEngine
             ObjectCreationHandling = ObjectCreationHandling.Replace,
         };
 
-        public static string ToJson(object obj) => JsonConvert.SerializeObject(obj, settings);
+        public static string ToJson(object obj) =>
+            obj is Enum || obj is Array || obj.GetType().Assembly == typeof(object).Assembly ? "{}" : JsonConvert.SerializeObject(obj, settings);
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite) =>
             JsonConvert.PopulateObject(json, objectToOverwrite, settings);

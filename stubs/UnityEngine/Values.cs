@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's value types and Mathf: only the arithmetic the project's files
-// use. Not the engine.
+// and the other stand-ins use. Not the engine.
 using System;
 
 namespace UnityEngine
@@ -39,6 +39,8 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -55,6 +57,22 @@ namespace UnityEngine
         public float w;
 
         public static Quaternion identity => new Quaternion { w = 1 };
+
+        public static Quaternion Inverse(Quaternion q) => new Quaternion { x = -q.x, y = -q.y, z = -q.z, w = q.w };
+
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion
+        {
+            x = a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+            y = a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+            z = a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+            w = a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z,
+        };
+
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            var p = q * new Quaternion { x = v.x, y = v.y, z = v.z } * Inverse(q);
+            return new Vector3(p.x, p.y, p.z);
+        }
     }
 
     [Serializable]
