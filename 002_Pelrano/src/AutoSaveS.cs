@@ -188,7 +188,7 @@ namespace Pelrano
             var box = Activator.CreateInstance(typeof(Box<>).MakeGenericType(field.FieldType));
             box.GetType().GetField("value").SetValue(box, field.GetValue(this));
             var json = JsonUtility.ToJson(box);
-            return json.Substring("{\"value\":".Length, json.Length - "{\"value\":".Length - 1);
+            return json["{\"value\":".Length..^1];
         }
 
         [Serializable]
