@@ -99,7 +99,7 @@ namespace Pelrano
                 // Strips the outer braces; an empty or one-character file throws here and is
                 // logged by the catch.
                 save = save[1..^1];
-                var dizzNew = new Dictionary<string, string>();
+                var dictFile = new Dictionary<string, string>();
                 while (save.Length > 0)
                 {
                     // discard whitespaces
@@ -117,7 +117,7 @@ namespace Pelrano
                     var key = kvStr[0];
                     key = key.Replace("\\", "");
                     var value = kvStr.Length > 1 ? kvStr[1] : "";
-                    dizzNew.Add(key, value);
+                    dictFile.Add(key, value);
                     save = save.Substring(next.Length, save.Length - next.Length);
                 }
 
@@ -127,12 +127,12 @@ namespace Pelrano
                 // values.
                 var dictOld = fields.ToDictionary(field => field.Name, FieldToJson);
                 var dictNew = new Dictionary<string, string>(dictOld);
-                foreach (var pair in dizzNew)
+                foreach (var pair in dictFile)
                     dictNew[pair.Key] = pair.Value;
                 foreach (var pair in dictOld)
                 {
                     // clear lists
-                    if (pair.Value.StartsWith("[") && dizzNew.ContainsKey(pair.Key) == false)
+                    if (pair.Value.StartsWith("[") && dictFile.ContainsKey(pair.Key) == false)
                         dictNew[pair.Key] = "[]";
                 }
                 dictOld = dictNew;

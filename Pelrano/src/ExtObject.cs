@@ -18,9 +18,9 @@ namespace Pelrano
 			       value is float || value is double || value is decimal;
 		}
 		
-		public static object Cast(this Type Type, object data)
+		public static object Cast(this Type type, object data)
 		{
-			return Type.IsInstanceOfType(data) ? data : Convert.ChangeType(data, Type);
+			return type.IsInstanceOfType(data) ? data : Convert.ChangeType(data, type);
 		}
 	}
 }

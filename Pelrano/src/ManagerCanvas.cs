@@ -90,11 +90,11 @@ namespace Pelrano
 				canvas.CustomData(dataCanvas.dataCustom);
 			}
 			
-			else if (clone.GetComponents<CanvasBase>() is CanvasBase[] canvas_ && canvas_.Length > 0)
+			else if (clone.GetComponents<CanvasBase>() is CanvasBase[] canvases && canvases.Length > 0)
 			{
-				foreach (var canvas__ in canvas_)
+				foreach (var canvasBase in canvases)
 				{
-					canvas__.CustomData(dataCanvas.dataCustom);
+					canvasBase.CustomData(dataCanvas.dataCustom);
 				}
 			}
 		}

@@ -11,7 +11,7 @@ namespace Pelrano
     [Serializable]
     public class SerializedRef<TypeObject> : ISerializationCallbackReceiver where TypeObject : class
     {
-        private TypeObject targetType;
+        private TypeObject typedTarget;
         [SerializeField] private Object target;
 
         private Object Target
@@ -28,7 +28,7 @@ namespace Pelrano
         /// Only values that are Unity Objects survive serialization; anything else is stored as
         /// null.
         /// </summary>
-        void ISerializationCallbackReceiver.OnBeforeSerialize() => Target = targetType is Object unityObject ? unityObject : null;
-        void ISerializationCallbackReceiver.OnAfterDeserialize() => targetType = Target as TypeObject;
+        void ISerializationCallbackReceiver.OnBeforeSerialize() => Target = typedTarget is Object unityObject ? unityObject : null;
+        void ISerializationCallbackReceiver.OnAfterDeserialize() => typedTarget = Target as TypeObject;
     }
 }

@@ -65,11 +65,11 @@ namespace Pelrano
         }
 
         // For example (-9, 5) will return 1
-        public static int Repeat(int value, int lenght)
+        public static int Repeat(int value, int length)
         {
-            // C# % keeps the dividend's sign, so negative values are shifted into 0..lenght-1. A
-            // lenght of zero throws.
-            return value < 0 ? (lenght + (value % lenght)) % lenght : value % lenght;
+            // C# % keeps the dividend's sign, so negative values are shifted into 0..length-1. A
+            // length of zero throws.
+            return value < 0 ? (length + (value % length)) % length : value % length;
         }
     }
     

@@ -27,7 +27,7 @@ namespace Garnodor.Core.Runtime
         {
             // The scene argument is ignored and the task returned by InitBeforeSceneLoad is
             // discarded.
-            SceneManager.sceneLoaded += (scene, LoadMethod) =>
+            SceneManager.sceneLoaded += (scene, loadMode) =>
             {
                 InitBeforeSceneLoad(LoadSceneMode.Single);
             };
