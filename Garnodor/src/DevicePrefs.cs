@@ -45,8 +45,7 @@ namespace Garnodor
 		{
 			var deviceKey = PerDeviceKey(key);
 
-			var returned = PlayerPrefs.GetInt(deviceKey, defaultValue);
-			return returned;
+			return PlayerPrefs.GetInt(deviceKey, defaultValue);
 		}
 
 		public static void SetInt(string key, int value)
@@ -60,8 +59,7 @@ namespace Garnodor
 		{
 			var deviceKey = PerDeviceKey(key);
 
-			var returned = PlayerPrefs.GetFloat(deviceKey, defaultValue);
-			return returned;
+			return PlayerPrefs.GetFloat(deviceKey, defaultValue);
 		}
 
 		public static void SetFloat(string key, float value)

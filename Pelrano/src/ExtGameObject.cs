@@ -26,7 +26,7 @@ namespace Pelrano
 		public static GameObject InstantiateState(this GameObject original, bool activeState)
 		{
 			GameObject clone = GameObject.Instantiate(original);
-			clone.gameObject.SetActive(activeState);
+			clone.SetActive(activeState);
 			return clone;
 		}
 

@@ -13,7 +13,7 @@ namespace Pelrano
 		{
 			if (timeSpan.TotalHours >= 1)
 			{
-				return (format == "") ? ((int)timeSpan.TotalHours).ToString(format) + ":" + timeSpan.Minutes.ToString("00") : ((int)timeSpan.TotalHours).ToString(format) + ":" + timeSpan.Minutes.ToString("00");
+				return ((int)timeSpan.TotalHours).ToString(format) + ":" + timeSpan.Minutes.ToString("00");
 			}
 
 			if (format == "")

@@ -64,12 +64,12 @@ namespace Pelrano
 		{
 			// Layers are created on demand up to the requested one, e.g. 3 existing layers and a
 			// request for layer 5 adds 3.
-			if (layers.Get((int)dataCanvas.layerCustom) == null)
+			if (layers.Get(dataCanvas.layerCustom) == null)
 			{
-				IncreaseLayers((int)dataCanvas.layerCustom - layers.Count + 1);
+				IncreaseLayers(dataCanvas.layerCustom - layers.Count + 1);
 			}
 
-			RectTransform parent = layers[(int)dataCanvas.layerCustom];
+			RectTransform parent = layers[dataCanvas.layerCustom];
 			
 			// dataCanvas.nameCanvas is relative to a Resources folder, without a file extension.
 			ResourceRequest loader = Resources.LoadAsync<GameObject>($"{dataCanvas.nameCanvas}");

@@ -15,13 +15,13 @@ namespace Pelrano
 
         public void SetInstance()
         {
-            instance = Object.Instantiate(original) as TypeObject;
+            instance = Object.Instantiate(original);
         }
 
         public void SetOriginal()
         {
             // Replaces original with a copy of instance; instance must be set first.
-            original = Object.Instantiate(instance) as TypeObject;
+            original = Object.Instantiate(instance);
         }
     }
 }

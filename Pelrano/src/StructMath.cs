@@ -34,7 +34,7 @@ namespace Pelrano
             float outputRange = maxOutput - minOutput;
 
             // Adjust the output range according to the input options
-            switch (Math.Sign(input <= medInput ? -1 : 1))
+            switch (input <= medInput ? -1 : 1)
             {
                 case -1:
                     // From here on, outputRange holds a slope in output per input unit, not a
