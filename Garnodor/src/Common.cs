@@ -26,8 +26,8 @@ namespace Garnodor
 			}
 
 			Directory.Delete(sourceDir, true);
-			string path1 = sourceDir.Substring(0, sourceDir.LastIndexOf('/') + 1);
-			foreach (var folder in Directory.GetDirectories(path1))
+			string parentDir = sourceDir.Substring(0, sourceDir.LastIndexOf('/') + 1);
+			foreach (var folder in Directory.GetDirectories(parentDir))
 			{
 				string folderName = folder.Substring(folder.LastIndexOf('\\') + 1);
 				if (folderName.Contains("_save_"))
