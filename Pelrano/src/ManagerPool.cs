@@ -48,7 +48,7 @@ namespace Pelrano
 		public static GameObject Spawn(GameObject original, [Optional] Vector3 localPos, [Optional] Quaternion localRot, [Optional] Transform parent, bool activeState = false, bool usePool = true)
 		{
 			// With usePool false the pool is bypassed entirely.
-			if (!usePool) return GameObject.Instantiate(original, parent ? parent.TransformPoint(localPos) : localPos, parent ? parent.rotation * localRot : localRot, parent);
+			if (!usePool) return InstantiateLocal();
 
 			GameObject clone;
 			Stack<GameObject> stack = ins.GetStack(original);
@@ -65,8 +65,7 @@ namespace Pelrano
 			}
 			else
 			{
-				// Instantiate takes world space, so localPos and localRot are taken through the parent.
-				clone = GameObject.Instantiate(original, parent ? parent.TransformPoint(localPos) : localPos, parent ? parent.rotation * localRot : localRot, parent);
+				clone = InstantiateLocal();
 				// The clone's PoolKey tells Pool which original to file it under.
 				clone.AddComponent<PoolKey>().original = original;
 			}
@@ -74,6 +73,9 @@ namespace Pelrano
 			// New and reused instances both end in activeState, which is inactive by default.
 			clone.SafeSetActive(activeState); //it can happen
 			return clone;
+
+			// Instantiate takes world space, so localPos and localRot are taken through the parent.
+			GameObject InstantiateLocal() => GameObject.Instantiate(original, parent ? parent.TransformPoint(localPos) : localPos, parent ? parent.rotation * localRot : localRot, parent);
 		}
 
 		public static void Pool(GameObject clone, bool usePool = true)
